@@ -26,7 +26,8 @@ namespace UnityEngine.SceneManagement
         }
 
         /// <summary>
-        /// Asked for inside a frame, the load happens at the frame's end.
+        /// Asked for inside a frame, the load happens at the frame's end. The new scene wakes once its
+        /// builder returns and starts before its first frame.
         /// </summary>
         public static void LoadScene(string sceneName)
         {
@@ -59,6 +60,7 @@ namespace UnityEngine.SceneManagement
                     Engine.Wake(gameObject);
                 }
             }
+            Engine.StartAll();
         }
     }
 }

@@ -388,14 +388,7 @@ namespace UnityEngine
                 Time.deltaTime = FrameSeconds * Time.timeScale;
                 scaledClock += (double)FrameSeconds * Time.timeScale;
                 inFrame = true;
-                foreach (MonoBehaviour behaviour in Running())
-                {
-                    if (!behaviour.started)
-                    {
-                        behaviour.started = true;
-                        behaviour.Call("Start");
-                    }
-                }
+                StartAll();
                 eachFrame?.Invoke();
                 foreach (MonoBehaviour behaviour in Running().Where(b => b.started))
                 {
@@ -411,6 +404,18 @@ namespace UnityEngine
                 }
                 inFrame = false;
                 SceneManager.LoadPending();
+            }
+        }
+
+        /// <summary>
+        /// Start, once, for each running behaviour that has not had it: before its first Update.
+        /// </summary>
+        internal static void StartAll()
+        {
+            foreach (MonoBehaviour behaviour in Running().Where(b => !b.started))
+            {
+                behaviour.started = true;
+                behaviour.Call("Start");
             }
         }
 

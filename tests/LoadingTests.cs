@@ -13,10 +13,10 @@ public class LoadingTests
             new GameObject("AdsManager").AddComponent<AdsManager>();
         };
         SceneManager.LoadScene("Loading");
-        Engine.Run(5.9f);
+        Engine.Run(5.98f);
         Assert.Equal(1, AdsManager.Instance.interstitials);
         Assert.Equal("Loading", SceneManager.GetActiveScene().name);
-        Engine.Run(0.2f);
+        Engine.Run(0.02f);
         Assert.Equal("Main", SceneManager.GetActiveScene().name);
     }
 }
