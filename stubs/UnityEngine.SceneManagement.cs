@@ -55,10 +55,7 @@ namespace UnityEngine.SceneManagement
             Engine.building = false;
             foreach (GameObject gameObject in Engine.Objects.ToArray())
             {
-                if (gameObject.activeSelf)
-                {
-                    Engine.Wake(gameObject);
-                }
+                Engine.Wake(gameObject);
             }
             Engine.StartAll();
         }

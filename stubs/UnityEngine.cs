@@ -437,7 +437,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Awake once, then OnEnable on each activation, for the components of an active object.
+        /// Awake once, then OnEnable on each activation, for the components of an active object;
+        /// those of an inactive one wait.
         /// </summary>
         internal static void Wake(GameObject gameObject)
         {
