@@ -127,7 +127,8 @@ public static class Program
 
     /// <summary>
     /// The scene; its active panels and mission objects; each button's sprite; the timer; levelNum;
-    /// and in Main how many lock images are shown.
+    /// what is heard (the mixer's Music level, paused audio); and in Main how many lock images are
+    /// shown.
     /// </summary>
     public static string Status()
     {
@@ -139,6 +140,15 @@ public static class Program
         var buttons = shown.Select(o => o.GetComponent<Button>()).Where(b => b != null).Select(b => b.gameObject.name + "=" + b.image.sprite.name);
         var texts = shown.Select(o => o.GetComponent<Text>()).Where(t => t != null).Select(t => t.gameObject.name + "=" + t.text);
         string status = "[" + scene + "] " + string.Join(" ", names.Concat(buttons).Concat(texts)) + " levelNum=" + PlayerPrefs.GetInt("levelNum", 1);
+        SoundManager sound = shown.Select(o => o.GetComponent<SoundManager>()).FirstOrDefault(s => s != null);
+        if (sound != null && sound.audio.GetFloat("Music", out float music))
+        {
+            status += " Music=" + music;
+        }
+        if (AudioListener.pause)
+        {
+            status += " audio=paused";
+        }
         if (scene == "Main")
         {
             status += " locks=" + shown.Count(o => o.name.StartsWith("Lock_"));

@@ -30,6 +30,7 @@ public class PlayUI : MonoBehaviour {
 
 	public void OnHomeClick()
     {
+       AudioListener.pause = false;
        Application.LoadLevel("Main");
     }
 

@@ -45,7 +45,10 @@ public class SoundManager : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
-
+		// The mixer drops what Awake sets, so a saved choice is applied to it again here.
+		if (PlayerPrefs.GetInt ("Sound") != 0) {
+			audio.SetFloat ("Music", isSoundOn ? 0 : -80);
+		}
 	}
 
 	// Update is called once per frame

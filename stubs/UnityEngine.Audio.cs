@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.Audio (Unity is the host and is not on these machines): an
-// AudioMixer that keeps its exposed parameters. No sound is played.
+// AudioMixer that keeps its exposed parameters. As in Unity, the mixer is not ready while Awake runs:
+// what is set then is lost. No sound is played.
 using System.Collections.Generic;
 
 namespace UnityEngine.Audio
@@ -10,7 +11,10 @@ namespace UnityEngine.Audio
 
         public bool SetFloat(string name, float value)
         {
-            parameters[name] = value;
+            if (!Engine.awaking)
+            {
+                parameters[name] = value;
+            }
             return true;
         }
 

@@ -366,7 +366,7 @@ namespace UnityEngine
     {
         public const float FrameSeconds = 0.02f;
         public static readonly List<GameObject> Objects = new List<GameObject>();
-        internal static bool building, inFrame;
+        internal static bool building, inFrame, awaking;
         static readonly List<Routine> routines = new List<Routine>();
         static double scaledClock;
 
@@ -458,7 +458,9 @@ namespace UnityEngine
             if (!behaviour.awake)
             {
                 behaviour.awake = true;
+                awaking = true;
                 behaviour.Call("Awake");
+                awaking = false;
             }
             if (behaviour.enabled)
             {

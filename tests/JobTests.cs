@@ -204,8 +204,10 @@ public class JobTests
         Assert.Equal(1, Time.timeScale);
         Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.example.drivinggame",
             Game.Printed(() => Program.Tap("OnRateUs")));
+        Program.Tap("OnPause");
         Program.Tap("OnHomeClick");
         Assert.Equal("Main", Game.Scene);
+        Assert.False(AudioListener.pause);
     }
 
     [Fact]
