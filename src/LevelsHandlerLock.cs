@@ -3,18 +3,18 @@ using UnityEngine.UI;
 
 public class LevelsHandlerLock : MonoBehaviour {
 
-    int temp;
+    int unlockedLevels;
     public GameObject[] LockImages;
 
 
     // Use this for initialization
     void Start() {
-        temp = PlayerPrefs.GetInt("levelNum", 1);
+        unlockedLevels = PlayerPrefs.GetInt("levelNum", 1);
         // levelNum counts unlocked levels (default 1), so the first levelNum lock images are
         // hidden. LockImages needs at least that many entries.
-        for (int i = 0; i < temp; i++) {
+        for (int i = 0; i < unlockedLevels; i++) {
 
-            if (temp > i) {
+            if (unlockedLevels > i) {
                 LockImages[i].SetActive(false);
             }
         }
