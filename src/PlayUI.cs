@@ -7,7 +7,7 @@ public class PlayUI : MonoBehaviour {
 	public GameObject PausePanel, PlayPanel;
 	public Button TiltArrowSteer;
 	public Sprite Tilt, Arrow, Steer;
-	int i = 0;
+	int steeringMode = 0;
 
 
 	// Use this for initialization
@@ -16,8 +16,8 @@ public class PlayUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Every scene load starts with arrow steering, matching i = 0, so the first click selects
-	/// tilt.
+	/// Every scene load starts with arrow steering, matching steeringMode = 0, so the first click
+	/// selects tilt.
 	/// </summary>
 	void Awake()
 	{
@@ -74,33 +74,33 @@ public class PlayUI : MonoBehaviour {
 
 
     /// <summary>
-    /// Cycles i through 0, 1, 2 and back: tilt, on-screen wheel, then arrows with both steering
-    /// flags off.
+    /// Cycles steeringMode through 0, 1, 2 and back: tilt, on-screen wheel, then arrows with both
+    /// steering flags off.
     /// </summary>
     public void SwitchBeteenSteeringTiltArrow()
     {
         print("Control Button Clicke");
 
-        if (i == 0) {
+        if (steeringMode == 0) {
 
 			TiltArrowSteer.image.sprite = Tilt;
 
 			RCC_Settings.Instance.useAccelerometerForSteering = true;
-			i = 1;
+			steeringMode = 1;
 		} 
-		else if (i == 1) 
+		else if (steeringMode == 1) 
 		{
 			TiltArrowSteer.image.sprite = Steer;
 			RCC_Settings.Instance.useAccelerometerForSteering = false;
 			RCC_Settings.Instance.useSteeringWheelForSteering = true;
-			i = 2;
+			steeringMode = 2;
 		}
-		else if (i == 2) 
+		else if (steeringMode == 2) 
 		{
 			TiltArrowSteer.image.sprite = Arrow;
 			RCC_Settings.Instance.useAccelerometerForSteering = false;
 			RCC_Settings.Instance.useSteeringWheelForSteering = false;
-			i = 0;
+			steeringMode = 0;
 		}
 
 	}
