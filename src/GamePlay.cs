@@ -19,7 +19,7 @@ public class GamePlay : MonoBehaviour {
     /// <summary>
     /// Counts physics steps spent inside a pickup trigger; see OnTriggerStay.
     /// </summary>
-    int i;
+    int pickupStays;
     int Location;
 
     public GameObject PlayPanel;
@@ -424,7 +424,7 @@ public class GamePlay : MonoBehaviour {
     /// </summary>
     private void OnTriggerStay(Collider Other) {
         if (Other.gameObject.CompareTag("PickPassenger")) {
-            if (i > 100) {
+            if (pickupStays > 100) {
                 // Holds the vehicle still during the pickup. The coroutine started below removes
                 // the constraint.
                 GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePosition;
@@ -484,9 +484,9 @@ public class GamePlay : MonoBehaviour {
                     StartCoroutine(Instruction3());
                 }
             }
-            // Incremented after the check: calls 1 to 101 see i from 0 to 100, so the pickup runs
-            // on the 102nd call.
-            i++;
+            // Incremented after the check: calls 1 to 101 see pickupStays from 0 to 100, so the
+            // pickup runs on the 102nd call.
+            pickupStays++;
         }
     }
 
